@@ -53,6 +53,7 @@ public class Storepage : MonoBehaviour
 		
 		onTimeclick = false;
 		if (purchase.productId == "com.norvatec.traindrivinggames3d.noads") {
+			PlayerPrefs.SetString (gameEnum.NoAds, "true");
 			iTween.FadeTo (buy_btn1.gameObject, iTween.Hash ("alpha", 0.2, "time", 0.25, "delay", 0.25));
 		} 
 		if (purchase.productId == "com.norvatec.traindrivinggames3d.unlockalllevels") {
@@ -90,6 +91,10 @@ public class Storepage : MonoBehaviour
 		
 		foreach( var purchase in purchases )
 		{
+			if( purchase.productId == "com.norvatec.traindrivinggames3d.noads" )
+			{
+				PlayerPrefs.SetString (gameEnum.NoAds, "true");
+			}
 			if( purchase.productId == "com.norvatec.traindrivinggames3d.unlockalllevels" )
 			{
 				PlayerPrefs.SetInt (gameEnum.LevelsUnlocked, 11);
