@@ -10,7 +10,7 @@ namespace UnityEngine {
 	public static class Engine {
 		public const float step = 1f / 60;
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		internal static readonly List<GameObject> objects = new List<GameObject>();
+		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Timer> timers = new List<Timer>();
 		// Answers of outside services, given on the next frame.
 		internal static readonly Queue<Action> later = new Queue<Action>();
