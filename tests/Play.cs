@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts as a new run does: cleared PlayerPrefs, time at normal speed, a 1280x720 screen,
+/// an unpaid store, and a scene load. It drives the example's steps and reads what they print.
+/// </summary>
+public abstract class Play {
+	readonly StringWriter log = new StringWriter();
+
+	protected Play () {
+		PlayerPrefs.DeleteAll();
+		Time.timeScale = 1;
+		Screen.width = 1280;
+		MenuPage.islevelcomplete = false;
+		GoogleIAB.answerPaid = false;
+		GoogleIAB.owned.Clear();
+		Console.SetOut(log);
+	}
+
+	// The menu, with its pages' buttons in.
+	protected static void Menu () {
+		Player.Start();
+		Player.Wait(3);
+	}
+
+	protected static void Level (int n) {
+		Player.Start();
+		Engine.Load("LEVEL" + n);
+		Engine.Frame();
+	}
+
+	protected static void Click (string name) {
+		Assert.StartsWith("clicked", Player.Click(name));
+	}
+
+	protected static GameObject Get (string name) {
+		return Engine.objects.First(o => o.name == name);
+	}
+
+	protected static Vector3 At (string name) {
+		return Get(name).transform.position;
+	}
+
+	protected static float Alpha (string name) {
+		GUIElement element = Get(name).GetComponent<GUIElement>();
+		return element != null ? element.color.a : Get(name).GetComponent<SpriteRenderer>().color.a;
+	}
+
+	protected int Said (string text) {
+		return log.ToString().Split('\n').Count(line => line.Contains(text));
+	}
+
+	// Drives level n to its finish after some seconds, and on to the results.
+	protected static void Complete (int n, float after) {
+		Level(n);
+		Player.Wait(after);
+		for (int i = 0; i < Leveltarget.mee.count; i++) Player.Enter("Finish");
+		Player.Wait(10.6f);
+		Click("LcContinue");
+		Player.Wait(2.5f);
+	}
+}
