@@ -56,9 +56,13 @@ public abstract class Play {
 		return log.ToString().Split('\n').Count(line => line.Contains(text));
 	}
 
-	// Drives level n to its finish after some seconds, and on to the results.
 	protected static void Complete (int n, float after) {
 		Level(n);
+		Finish(after);
+	}
+
+	// Drives the level to its finish after some seconds, and on to the results.
+	protected static void Finish (float after) {
 		Player.Wait(after);
 		for (int i = 0; i < Leveltarget.mee.count; i++) Player.Enter("Finish");
 		Player.Wait(10.6f);
