@@ -15,13 +15,16 @@ namespace UnityEngine {
 		// Answers of outside services, given on the next frame.
 		internal static readonly Queue<Action> later = new Queue<Action>();
 		internal static string pending;
+		// Scaled time since the start, for coroutines and invokes; a double stays exact over a long run.
+		internal static double clock;
 
 		// A coroutine, or an Invoke / InvokeRepeating; at is in scaled time.
 		internal class Timer {
 			public MonoBehaviour owner;
 			public IEnumerator routine;
 			public string method;
-			public float at, repeat;
+			public double at;
+			public float repeat;
 		}
 
 		// The old scene's objects, coroutines and invokes go; the scene is built whole, then Awake runs.
@@ -41,7 +44,7 @@ namespace UnityEngine {
 
 		public static void Frame () {
 			Time.deltaTime = step * Time.timeScale;
-			Time.time += Time.deltaTime;
+			clock += Time.deltaTime;
 			while (later.Count > 0) later.Dequeue()();
 			foreach (MonoBehaviour behaviour in Behaviours()) {
 				if (behaviour.enabled && !behaviour.started) {
@@ -51,7 +54,7 @@ namespace UnityEngine {
 			}
 			foreach (MonoBehaviour behaviour in Behaviours()) if (behaviour.enabled && behaviour.started) behaviour.Send("Update");
 			foreach (Timer timer in timers.ToList()) {
-				if (Time.time + 0.0001f < timer.at) continue;
+				if (clock + 0.0001 < timer.at) continue;
 				if (timer.routine != null) {
 					Resume(timer);
 				} else {
@@ -70,7 +73,7 @@ namespace UnityEngine {
 				return;
 			}
 			WaitForSeconds wait = timer.routine.Current as WaitForSeconds;
-			timer.at = Time.time + (wait == null ? 0 : wait.seconds);
+			timer.at = clock + (wait == null ? 0 : wait.seconds);
 			if (!timers.Contains(timer)) timers.Add(timer);
 		}
 

@@ -99,7 +99,7 @@ namespace UnityEngine {
 		}
 
 		public void InvokeRepeating (string methodName, float time, float repeatRate) {
-			Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
+			Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, at = Engine.clock + time, repeat = repeatRate });
 		}
 
 		public static void print (object message) {
@@ -375,8 +375,8 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float timeScale = 1;
-		// Scaled: the frame's time times timeScale, and the sum of them.
-		public static float deltaTime, time;
+		// The frame's time times timeScale.
+		public static float deltaTime;
 	}
 
 	public static class Screen {

@@ -196,6 +196,7 @@ public class JobTests : Play {
 	public void IntroCameraVisitsTheCampointsThenHandsOverToCamfollow () {
 		Level(2);
 		Vector3 train = At("Train");
+		Player.Wait(0.5f);
 		for (int i = 1; i <= 3; i++) {
 			Assert.Equal(At("Campoint" + i), At("Main Camera"));
 			Vector3 look = (train - At("Campoint" + i)).normalized;
