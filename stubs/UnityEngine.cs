@@ -110,7 +110,7 @@ namespace UnityEngine {
 	public class Transform : Component, IEnumerable {
 		Transform parentTransform;
 		readonly List<Transform> children = new List<Transform>();
-		public Vector3 localPosition;
+		Vector3 localPosition;
 		public Vector3 forward = new Vector3(0, 0, 1);
 
 		// Positions are kept relative to the parent, so children follow their parent's moves.
@@ -311,7 +311,7 @@ namespace UnityEngine {
 	public class Texture2D : Texture { }
 	public class Font : Object { }
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum FontStyle { Normal }
 
 	public class GUIStyleState {
 		public Color textColor;

@@ -66,10 +66,7 @@ public class JobTests : Play {
 	public void TrainPageStepsTrainsBuysOneAndOpensTheStore () {
 		PlayerPrefs.SetInt(gameEnum.Money, 30000);
 		Menu();
-		Click("PlayBtn");
-		Player.Wait(2.5f);
-		Click("level1");
-		Player.Wait(2.5f);
+		TrainPage("level1");
 		Assert.Equal("30000", Get("Cash").guiText.text);
 		Click("Next_Upgrade");
 		Player.Wait(1);
@@ -93,10 +90,7 @@ public class JobTests : Play {
 		Assert.Equal(-5, At("Play_Upgrade").y);
 		Click("Home_store");
 		Player.Wait(3);
-		Click("PlayBtn");
-		Player.Wait(2.5f);
-		Click("level1");
-		Player.Wait(2.5f);
+		TrainPage("level1");
 		Click("Home_Upgrade");
 		Player.Wait(3);
 		Assert.Equal(-2.25f, At("PlayBtn").y);
@@ -106,10 +100,7 @@ public class JobTests : Play {
 	public void PlayLoadsTheLevelThroughLoading () {
 		PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, 3);
 		Menu();
-		Click("PlayBtn");
-		Player.Wait(2.5f);
-		Click("level3");
-		Player.Wait(2.5f);
+		TrainPage("level3");
 		Click("Play_Upgrade");
 		Assert.Equal("LEVEL3", loading.levelname);
 		Assert.Equal("Loading", Application.loadedLevelName);
@@ -313,10 +304,7 @@ public class JobTests : Play {
 		PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, 5);
 		PlayerPrefs.SetString(gameEnum.Train2unlocked, "true");
 		Menu();
-		Click("PlayBtn");
-		Player.Wait(2.5f);
-		Click("level5");
-		Player.Wait(2.5f);
+		TrainPage("level5");
 		Click("Next_Upgrade");
 		Click("Play_Upgrade");
 		Player.Wait(0.1f);

@@ -29,6 +29,14 @@ public abstract class Play {
 		Player.Wait(3);
 	}
 
+	// From the menu's level select to the train page of a level.
+	protected static void TrainPage (string level) {
+		Click("PlayBtn");
+		Player.Wait(2.5f);
+		Click(level);
+		Player.Wait(2.5f);
+	}
+
 	protected static void Level (int n) {
 		Player.Start();
 		Engine.Load("LEVEL" + n);

@@ -50,10 +50,7 @@ public class RuleTests : Play {
 	public void TrainPageSellsAtEachPriceAndRefusesTooLittleMoneyOrAnOwnedTrain () {
 		PlayerPrefs.SetInt(gameEnum.Money, 250000);
 		Menu();
-		Click("PlayBtn");
-		Player.Wait(2.5f);
-		Click("level1");
-		Player.Wait(2.5f);
+		TrainPage("level1");
 		int[] prices = { 25000, 50000, 75000 };
 		for (int t = 2; t <= 4; t++) {
 			int money = PlayerPrefs.GetInt(gameEnum.Money);
