@@ -59,11 +59,16 @@ public static class Player {
 	public static string Show (string name) {
 		GameObject o = Engine.objects.FirstOrDefault(x => x.name == name);
 		if (o == null) return name + " is not there";
+		float? alpha = Alpha(o);
+		string text = o.guiText != null ? " text \"" + o.guiText.text + "\"" : "";
+		return name + (o.activeInHierarchy ? " active" : " inactive") + " at " + o.transform.position + (alpha == null ? "" : " alpha " + alpha) + text;
+	}
+
+	// The alpha of the object's GUITexture or GUIText, else of its SpriteRenderer; none without either.
+	public static float? Alpha (GameObject o) {
 		GUIElement element = o.GetComponent<GUIElement>();
 		SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();
-		string alpha = element != null ? " alpha " + element.color.a : sprite != null ? " alpha " + sprite.color.a : "";
-		string text = o.guiText != null ? " text \"" + o.guiText.text + "\"" : "";
-		return name + (o.activeInHierarchy ? " active" : " inactive") + " at " + o.transform.position + alpha + text;
+		return element != null ? element.color.a : sprite != null ? sprite.color.a : (float?)null;
 	}
 
 	public static string Do (string line) {

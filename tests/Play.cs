@@ -56,8 +56,7 @@ public abstract class Play {
 	}
 
 	protected static float Alpha (string name) {
-		GUIElement element = Get(name).GetComponent<GUIElement>();
-		return element != null ? element.color.a : Get(name).GetComponent<SpriteRenderer>().color.a;
+		return Player.Alpha(Get(name)).Value;
 	}
 
 	protected int Said (string text) {
