@@ -41,19 +41,22 @@ public static class Player {
 	}
 
 	public static string Enter (string tag) {
-		GameObject train = GameObject.FindWithTag("Playerbody"), trigger = GameObject.FindWithTag(tag);
-		if (train == null || trigger == null) return "no train or no trigger tagged " + tag;
-		train.SendMessage("OnTriggerEnter", trigger.GetComponent<Collider>());
-		Engine.Frame();
-		return "the train entered " + tag;
+		GameObject trigger = GameObject.FindWithTag(tag);
+		if (trigger == null) return "no trigger tagged " + tag;
+		return Touch("OnTriggerEnter", trigger.GetComponent<Collider>(), "the train entered " + tag);
 	}
 
 	public static string Crash () {
+		return Touch("OnCollisionEnter", new Collision(), "the train crashed");
+	}
+
+	// The physics message reaches the train (tag Playerbody), then a frame runs.
+	static string Touch (string message, object with, string done) {
 		GameObject train = GameObject.FindWithTag("Playerbody");
 		if (train == null) return "no train";
-		train.SendMessage("OnCollisionEnter", new Collision());
+		train.SendMessage(message, with);
 		Engine.Frame();
-		return "the train crashed";
+		return done;
 	}
 
 	public static string Show (string name) {
