@@ -119,7 +119,7 @@ public class JobTests : Play {
 		for (int i = 0; i < 3; i++) {
 			int queries = Said("billing: query inventory");
 			Click("BuyBtn" + (i + 1));
-			Assert.Equal(1, Said("billing: purchase com.norvatec.traindrivinggames3d." + products[i]));
+			Assert.Equal(1, Said("billing: purchase ", "." + products[i]));
 			Player.Wait(0.1f);
 			Assert.Equal(i + 1, Said("billing: purchase failed"));
 			Assert.True(Said("billing: query inventory") > queries);

@@ -59,8 +59,8 @@ public abstract class Play {
 		return Player.Alpha(Get(name)).Value;
 	}
 
-	protected int Said (string text) {
-		return log.ToString().Split('\n').Count(line => line.Contains(text));
+	protected int Said (string text, string end = "") {
+		return log.ToString().Split('\n').Count(line => line.Contains(text) && line.TrimEnd().EndsWith(end));
 	}
 
 	protected static void Complete (int n, float after) {
