@@ -243,6 +243,7 @@ public  class  Leveltarget : MonoBehaviour {
 			// Time must run again before the close tweens, because iTween does not advance at a
 			// timeScale of 0.
 			Time.timeScale=1;
+			StopCoroutine("waitforpause");
 			iTween.FadeTo(GameObject.Find("PauseBg").gameObject,iTween.Hash("alpha",0,"time",0.15f,"delay",0.15,"easetype","easeInExpo"));
 			
 			iTween.MoveTo(GameObject.Find("PauseTitle").gameObject,iTween.Hash("y",-1.5,"time",0.15f,"delay",0.15,"easetype","easeInExpo"));
@@ -434,7 +435,7 @@ public  class  Leveltarget : MonoBehaviour {
 				hide();
 				ispaused =true;
 			
-				StartCoroutine(waitforpause());
+				StartCoroutine("waitforpause");
 			}
 		}
 		}

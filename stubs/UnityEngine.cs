@@ -94,6 +94,16 @@ namespace UnityEngine {
 			Engine.Resume(new Engine.Timer { owner = this, routine = routine });
 		}
 
+		// A coroutine started by its method's name can be stopped by that name.
+		public void StartCoroutine (string methodName) {
+			IEnumerator routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+			Engine.Resume(new Engine.Timer { owner = this, routine = routine, method = methodName });
+		}
+
+		public void StopCoroutine (string methodName) {
+			Engine.timers.RemoveAll(t => t.owner == this && t.routine != null && t.method == methodName);
+		}
+
 		public void Invoke (string methodName, float time) {
 			InvokeRepeating(methodName, time, 0);
 		}

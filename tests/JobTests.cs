@@ -286,6 +286,12 @@ public class JobTests : Play {
 		Player.Wait(0.5f);
 		Assert.Equal(-1.5f, At("Close").y);
 		Assert.Equal(0, Alpha("PauseBg"));
+		// Closed before time freezes, the game keeps running.
+		Player.Tap(1214, 659);
+		Player.Wait(0.85f);
+		Click("Close");
+		Player.Wait(0.5f);
+		Assert.Equal(1, Time.timeScale);
 
 		Player.Tap(1214, 659);
 		Player.Wait(1.5f);
