@@ -21,8 +21,10 @@ public class Camcheck : MonoBehaviour {
 	void OnTriggerEnter (Collider col) {
 
 		if(col.gameObject.tag == "Camtrigger") {
-			// Saved so waitforcam can put the camera view back after the timed override.
-			camvalue = camfollow.camview;
+			// Saved so waitforcam can put the camera view back after the timed override; not while
+			// one runs, as the view then holds the override.
+			if(!iscamcheck)
+				camvalue = camfollow.camview;
 			StartCoroutine(waitforcam());
 		}
 		if(col.gameObject.tag == "Subwayenter") {

@@ -302,9 +302,12 @@ public class MenuPage : MonoBehaviour
 		Cash = GameObject.Find("Cash");
 		Cash.guiText.fontSize = Screen.width/35;
 		Cash.guiText.text = "" + PlayerPrefs.GetInt(gameEnum.Money);
-		// Opening the upgrade page hides every train and lock, including train 1, until Next or
-		// Prew is pressed.
+		// Opening the upgrade page hides every train and lock, then starts again on train 1,
+		// which is always owned, so Play is there.
 		TrainsVisibles();
+		Trainnumber = 1;
+		iTween.FadeTo(train_1.gameObject,iTween.Hash("alpha",1.0f,"time",1,"delay",0.5f));
+		play_upgrade.SetActive(true);
 	}
 	void TrainsUpgrade()
 	{
@@ -371,7 +374,7 @@ public class MenuPage : MonoBehaviour
 			PlayerPrefs.SetString(gameEnum.Train5unlocked,"false");
 		
 		if(!PlayerPrefs.HasKey(gameEnum.Money))
-			PlayerPrefs.SetString(gameEnum.Money,"0");
+			PlayerPrefs.SetInt(gameEnum.Money,0);
 		
 		// Owned trains have their lock object deactivated for the rest of this scene, so later
 		// lock fades have no visible effect for them.

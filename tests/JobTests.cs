@@ -12,7 +12,7 @@ public class JobTests : Play {
 		Assert.Equal(1, PlayerPrefs.GetInt(gameEnum.LevelsUnlocked));
 		Assert.Equal("true", PlayerPrefs.GetString(gameEnum.Train1unlocked));
 		foreach (string train in new[] { gameEnum.Train2unlocked, gameEnum.Train3unlocked, gameEnum.Train4unlocked, gameEnum.Train5unlocked }) Assert.Equal("false", PlayerPrefs.GetString(train));
-		Assert.Equal("0", PlayerPrefs.GetString(gameEnum.Money));
+		Assert.Contains(gameEnum.Money + "=int:0", PlayerPrefs.Lines());
 		Assert.Equal(1, Said("ads: show MENU"));
 		Assert.Equal(-5, At("PlayBtn").y);
 		Player.Wait(3);
