@@ -85,9 +85,9 @@ namespace UnityEngine {
 		internal bool started;
 
 		// The engine calls the scripts' messages (Awake, Start, Update, OnGUI, OnTriggerEnter...) by name.
-		internal void Send (string method, params object[] args) {
+		internal object Send (string method, params object[] args) {
 			MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null) m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+			return m == null ? null : m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
 		public void StartCoroutine (IEnumerator routine) {
@@ -96,8 +96,7 @@ namespace UnityEngine {
 
 		// A coroutine started by its method's name can be stopped by that name.
 		public void StartCoroutine (string methodName) {
-			IEnumerator routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
-			Engine.Resume(new Engine.Timer { owner = this, routine = routine, method = methodName });
+			Engine.Resume(new Engine.Timer { owner = this, routine = (IEnumerator)Send(methodName), method = methodName });
 		}
 
 		public void StopCoroutine (string methodName) {
