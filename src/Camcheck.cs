@@ -45,7 +45,7 @@ public class Camcheck : MonoBehaviour {
 
 		// The int overload excludes the maximum, so this is 4 or 5 seconds. The same number is
 		// also written into camview for the override.
-		int timecount = (int)Random.Range(4, 6);
+		int timecount = Random.Range(4, 6);
 		iscamcheck = true;
 		camfollow.camview = timecount;
 		yield return new WaitForSeconds(timecount);

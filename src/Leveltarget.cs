@@ -52,7 +52,7 @@ public  class  Leveltarget : MonoBehaviour {
 	    // Takes everything after the first five characters of the scene name as the level number,
 	    // so "LEVEL12" gives 12; any other name shape makes int.Parse throw. Restart reloads
 	    // "LEVEL"+currentlevel, so scene names must keep this form.
-	    currentlevel = int.Parse (Application.loadedLevelName.Substring(5).ToString());
+	    currentlevel = int.Parse (Application.loadedLevelName.Substring(5));
 		
 		islevelcomplete =false;
 		

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of JOBS.md, started as a player starts it.
+/// One test for each thing a player does, started as a player starts it.
 /// </summary>
 public class JobTests : Play {
 
